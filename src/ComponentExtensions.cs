@@ -1,0 +1,33 @@
+using UnityEngine;
+using System;
+using System.IO.Compression;
+using Object = UnityEngine.Object;
+
+public static class ComponentExtensions
+{
+	/// <summary>
+	/// Avoids the allocation of GetComponent by reusing a shared list.
+	/// </summary>
+	public static T GetComponentNoAlloc<T>(this Component comp)
+		where T : Component
+	{
+		return ComponentHelper<T>.GetComponentNoAlloc(comp.gameObject);
+	}
+
+	/// <summary>
+	/// Builds "Root/Child/Self" by walking up parents.
+	/// </summary>
+	public static string GetFullPathName(this Component comp)
+	{
+		string pathName = string.Empty;
+		Transform t = comp.transform;
+		pathName = comp.name;
+		t = t.parent;
+		while (t != null)
+		{
+			pathName = t.name + "/" + pathName;
+			t = t.parent;
+		}
+		return pathName;
+	}
+}
