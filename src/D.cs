@@ -148,6 +148,7 @@ public static class D
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
     public static void Assert(bool condition)
     {
+        Debug.Assert(condition);
     }
     #endregion
 }

@@ -33,15 +33,14 @@ public class FileLog
 	private string path = "universe.txt";
 
 	/// <summary>
-	/// Writes to logFileName as given, while path and fullPath use the console log folder, so the
-	/// two can differ.
+	/// Writes to logFileName in the console log folder, where path and fullPath point.
 	/// </summary>
 	public FileLog(string logFileName, string buildInfo = null, bool append = true) {
 		try {
 			mainThread = Thread.CurrentThread;
 			path = GetConsoleLogPath(logFileName);
 			// Synchronized wrapper lets other threads write lines without interleaving.
-			sw = TextWriter.Synchronized(new StreamWriter(logFileName, append));
+			sw = TextWriter.Synchronized(new StreamWriter(path, append));
 			sw.NewLine = "\n";
 				if (!append) {
 				sw.WriteLine("UNIVERSE FILE LOG");

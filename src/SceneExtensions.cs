@@ -21,8 +21,8 @@ public static class SceneExtensions
 			{
 				if (index > 0)
 				{
-					// Substring keeps the leading slash, so Find receives "/child/path".
-					return objects[n].transform.Find(path.Substring(index));
+					// Find receives the part after the slash, "child/path".
+					return objects[n].transform.Find(path.Substring(index + 1));
 				}
 				else
 				{

@@ -63,16 +63,17 @@ public abstract class UniverseBehaviour : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Severity is not passed on; every line is logged as LogType.Log. A null args skips
+	/// Severity is passed on as the matching LogType. A null args skips
 	/// string.Format so braces in plain messages stay literal.
 	/// </summary>
 	private void LogInternal(BehaviourLog.Severity severity, string fmt, params object[] args) {
 		if (log != null) {
+			LogType logType = severity == BehaviourLog.Severity.Error ? LogType.Error : severity == BehaviourLog.Severity.Warning ? LogType.Warning : LogType.Log;
 			if (args == null) {
-				log.Log(fmt, LogType.Log);
+				log.Log(fmt, logType);
 			}
 			else {
-				log.Log(string.Format(fmt, args), LogType.Log);
+				log.Log(string.Format(fmt, args), logType);
 			}
 		}
 	}
