@@ -105,15 +105,15 @@ public class MutableString
     }
 
     /// <summary>
-    /// inputIdx starts at startIdx and copying ends when it reaches maxLength or a NUL, so
-    /// maxLength bounds the input index; with startIdx 0 it is the number of chars copied.
+    /// inputIdx starts at startIdx and copying ends when it reaches maxLength, the input's end or
+    /// a NUL, so maxLength bounds the input index; with startIdx 0 it caps the chars copied.
     /// </summary>
     public bool AddSubString(string input, int startIdx, int maxLength)
     {
         int inputIdx = startIdx;
         while (idx < capacity)
         {
-            if((inputIdx >= maxLength) || (input[inputIdx] == (char)0x0))
+            if((inputIdx >= maxLength) || (inputIdx >= input.Length) || (input[inputIdx] == (char)0x0))
             {
                 break;
             }
@@ -198,7 +198,7 @@ public class MutableString
         // the log, since log10 of 0 is not finite.
         if (number > 1)
         {
-            digits = Mathf.FloorToInt(Mathf.Log10(number) + 1);
+            digits = (int)Math.Floor(Math.Log10(number) + 1);
         }
 
         if (!AddLongZeroPad(number, digits))
@@ -222,7 +222,7 @@ public class MutableString
         int digits = 1;
         if (number > 1)
         {
-            digits = Mathf.FloorToInt(Mathf.Log10(number) + 1);
+            digits = (int)Math.Floor(Math.Log10(number) + 1);
         }
 
         if(!AddIntZeroPad(number, digits))
@@ -242,11 +242,10 @@ public class MutableString
         // gives "   0".
         if (number == 0)
         {
-            for (int ci = 0; ci < digitCount-1; ++ci)
+            if (!AddCharRepeated(' ', digitCount-1) || !AddChar('0'))
             {
-                str[idx++] = ' ';
+                return false;
             }
-            str[idx++] = '0';
         }
         else
         {
@@ -279,11 +278,10 @@ public class MutableString
     {
         if (number == 0)
         {
-            for (int ci = 0; ci < digitCount - 1; ++ci)
+            if (!AddCharRepeated(' ', digitCount - 1) || !AddChar('0'))
             {
-                str[idx++] = ' ';
+                return false;
             }
-            str[idx++] = '0';
         }
         else
         {
@@ -402,6 +400,10 @@ public class MutableString
         // buffer-size field within this method.
         int capacity = Mathf.CeilToInt(Mathf.Pow(10, digitsFraction));
         int fPart = Mathf.RoundToInt(floatPart * capacity);
+        // A fraction that rounds up to capacity carries into the integer part: 2.999 with 2
+        // gives 3.00.
+        integerPart += fPart / capacity;
+        fPart %= capacity;
 
         return AddIntRightJustified(integerPart, digitsInteger) && AddString(".") && AddIntZeroPad(fPart, digitsFraction);
     }
@@ -422,6 +424,9 @@ public class MutableString
         float floatPart = (float)d - integerPart;
         int capacity = Mathf.CeilToInt(Mathf.Pow(10, digitsFraction));
         int fPart = Mathf.RoundToInt(floatPart * capacity);
+        // Same carry into the integer part as in AddFloat.
+        integerPart += fPart / capacity;
+        fPart %= capacity;
 
         return AddIntRightJustified(integerPart, digitsInteger) && AddString(".") && AddIntZeroPad(fPart, digitsFraction);
     }
@@ -533,9 +538,10 @@ public class MutableString
 
     char GetHexDigit(int num, int n)
     {
-        // Divides by 16 to the power n and keeps the low hex digit; 0x30 is '0' and 0x41 is 'A'.
+        // Divides the bits, read unsigned, by 16 to the power n and keeps the low hex digit; 0x30
+        // is '0' and 0x41 is 'A'.
         int div = (int)Mathf.Pow(16, n);
-        int digit = num / div;
+        uint digit = (uint)num / (uint)div;
         digit = digit % 16;
         if (digit < 10)
         {
@@ -549,7 +555,7 @@ public class MutableString
 
     char GetBase10Digit(long num, int n)
     {
-        long div = (long) Mathf.Pow(10, n);
+        long div = (long) Math.Pow(10, n);
         long digit = (num / div);
         digit %= 10;
         return (char)(0x30 + digit);

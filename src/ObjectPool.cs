@@ -55,7 +55,7 @@ public class ObjectPool<T> where T : class, new()
         {
             // Doubling: capacity 4 becomes 8, Array.Resize keeps the existing four instances, and
             // only slots 4 to 7 get new ones.
-            int newCapacity = capacity * GROWTH_FACTOR;
+            int newCapacity = Math.Max(capacity * GROWTH_FACTOR, 1);
             Array.Resize(ref data, newCapacity);
             for (int ci = capacity; ci < newCapacity; ++ci)
             {

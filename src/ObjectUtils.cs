@@ -157,9 +157,8 @@ public static class ObjectUtils
 			result += "[" + objs[0].name + "]";
 		}
 		else {
-			// With two or more entries there is no opening bracket and a trailing ", " before "]";
-			// e.g. "A, B, ]".
-			return objs.Aggregate(result, (s, obj) => s + obj.name + ", ", s => s + "]");
+			// With two or more entries the names are joined with ", " inside brackets: "[A, B]".
+			return objs.Aggregate(result + "[", (s, obj) => s + obj.name + ", ", s => s.Remove(s.Length - 2) + "]");
 		}
 
 		return result;

@@ -75,7 +75,7 @@ public static class TypeUtils
 
         return classType.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)
             .Where(method => method.GetCustomAttributes(attr, true).Any())
-            .Select(method => new MethodWithAttribute(method, method.GetCustomAttributes(attr, false).First() as Attribute))
+            .Select(method => new MethodWithAttribute(method, method.GetCustomAttributes(attr, true).First() as Attribute))
             .ToList();
     }
 
@@ -100,7 +100,8 @@ public static class TypeUtils
             foreach (var assembly in allAssemblies)
             {
                 // GetTypes throws ReflectionTypeLoadException when any type fails to load, which
-                // ends the whole scan and returns whatever was collected so far.
+                // ends the whole scan, logs the loader errors and returns whatever was collected so
+                // far.
                 foreach (var type in assembly.GetTypes())
                 {
                     if (typeof(BaseClass).IsAssignableFrom(type))
@@ -109,7 +110,7 @@ public static class TypeUtils
                             type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)
                                 .Where(method => method.GetCustomAttributes(attr, true).Any())
                                 .Where(method => { var parameters = method.GetParameters(); return (parameters.Length == 1 && parameters[0].ParameterType == argumentType); })
-                                .Select(method => new MethodWithAttribute(method, method.GetCustomAttributes(attr, false).First() as Attribute)));
+                                .Select(method => new MethodWithAttribute(method, method.GetCustomAttributes(attr, true).First() as Attribute)));
                     }
                 }
             }
@@ -121,6 +122,7 @@ public static class TypeUtils
             {
                 buildString += string.Format("\n- {0}", ex.Message);
             }
+            UnityEngine.Debug.LogError(buildString);
         }
 
         return methodAttributeList;

@@ -31,6 +31,7 @@ public abstract class UniverseBehaviour : MonoBehaviour {
 		if (log != null) {
 			log.Log("DisableFileLog.");
 			log.Close();
+			log = null;
 		}
 	}
 

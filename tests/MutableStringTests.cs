@@ -65,6 +65,14 @@ public class MutableStringTests
     }
 
     [Fact]
+    public void Numbers_CarryAndKeepEveryDigit()
+    {
+        MutableString text = new MutableString(64);
+        Assert.True(text.AddFloat(2.999f, 1, 2) && text.AddDouble(4.9999, 1, 2) && text.AddLong(999999999999L) && text.AddHex(-1) && text.AddSubString("abc", 0, 9));
+        Assert.Equal(" 3.00 5.00 999999999999FFFFFFFFabc", text.GetString());
+    }
+
+    [Fact]
     public void Overflow_ReturnsFalseAndCutsTheText()
     {
         MutableString text = new MutableString(6);
@@ -93,5 +101,7 @@ public class MutableStringTests
         text.Set("ab");
         Assert.False(text.AddIntZeroPad(1234, 5));
         Assert.Equal("ab0123", text.GetString());
+        Assert.False(new MutableString(4).AddFloat(0.5f, 4, 2));
+        Assert.False(new MutableString(2).AddLongRightJustified(0, 3));
     }
 }

@@ -39,11 +39,13 @@ public class ReflectionTests
         void Unmarked() { }
         [RuntimeValidate] public void Validate(GameObject target) { }
         [RuntimeValidate] public void ValidateOther(Component target) { }
+        [Button, RuntimeValidate] public virtual void Check(GameObject target) { }
     }
 
     class DerivedInspected : Inspected
     {
         [RuntimeValidate] void ValidateToo(GameObject target) { }
+        public override void Check(GameObject target) { }
     }
 
     [Fact]
@@ -59,10 +61,11 @@ public class ReflectionTests
         Assert.Equal(new[] { "help", "warning" }, TypeUtils.GetAllFieldsWithAttribute<HelpBoxAttribute>(typeof(Inspected)).Select(field => field.fieldInfo.Name));
 
         List<TypeUtils.MethodWithAttribute> buttons = TypeUtils.GetAllMethodsWithAttribute<ButtonAttribute>(typeof(Inspected));
-        Assert.Equal(new[] { "Press", null }, buttons.OrderBy(button => button.methodInfo.Name).Select(button => ((ButtonAttribute)button.attribute).description));
+        Assert.Equal(new[] { null, "Press", null }, buttons.OrderBy(button => button.methodInfo.Name).Select(button => ((ButtonAttribute)button.attribute).description));
 
+        Assert.Equal("Check", TypeUtils.GetAllMethodsWithAttribute<ButtonAttribute>(typeof(DerivedInspected)).Single().methodInfo.Name);
         List<TypeUtils.MethodWithAttribute> validators = TypeUtils.GetAllMethodsWithAttributeDerivedFromClass<Inspected, RuntimeValidateAttribute>(typeof(GameObject));
-        Assert.Equal(new[] { "Validate", "Validate", "ValidateToo" }, validators.Select(validator => validator.methodInfo.Name).OrderBy(name => name));
+        Assert.Equal(new[] { "Check", "Check", "Validate", "Validate", "ValidateToo" }, validators.Select(validator => validator.methodInfo.Name).OrderBy(name => name));
 
         Assert.Equal("prefab", TypeUtils.GetMemberName<Inspected, GameObject>(x => x.prefab));
         Assert.Same(typeof(MutableString), TypeUtils.GetType("MutableString"));

@@ -126,7 +126,7 @@ public class SceneTests
         Assert.EndsWith("destroyed!", ObjectUtils.ComponentInfo(destroyed));
         Assert.Equal("GameObject array: Empty.", ObjectUtils.ObjectArrayInfo(new GameObject[0]));
         Assert.Equal("GameObject array: [Child]", ObjectUtils.ObjectArrayInfo(new[] { h[1] }));
-        Assert.Equal("GameObject array: InfoRoot, Child, ]", ObjectUtils.ObjectArrayInfo(new[] { h[0], h[1] }));
+        Assert.Equal("GameObject array: [InfoRoot, Child]", ObjectUtils.ObjectArrayInfo(new[] { h[0], h[1] }));
 
         Assert.Equal(new[] { true, false, false, false }, new[] { ObjectUtils.IsNull(null), ObjectUtils.IsNull(unassigned), ObjectUtils.IsNull(destroyed), ObjectUtils.IsNull(live) });
         Assert.Equal(new[] { false, true, true, false }, new[] { ObjectUtils.IsDestroyed(null), ObjectUtils.IsDestroyed(unassigned), ObjectUtils.IsDestroyed(destroyed), ObjectUtils.IsDestroyed(live) });
