@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.IO.Compression;
 using Object = UnityEngine.Object;
 
 public static class GameObjectExtensions

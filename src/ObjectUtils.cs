@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System;
-using System.IO.Compression;
 using System.Linq;
 using Object = UnityEngine.Object;
 using Type = System.Type;

@@ -1,7 +1,6 @@
 using UnityEngine.SceneManagement;
 using UnityEngine;
 using System;
-using System.IO.Compression;
 using Object = UnityEngine.Object;
 
 public static class SceneExtensions
