@@ -18,9 +18,8 @@ public static class ComponentExtensions
 	/// </summary>
 	public static string GetFullPathName(this Component comp)
 	{
-		string pathName = string.Empty;
 		Transform t = comp.transform;
-		pathName = comp.name;
+		string pathName = comp.name;
 		t = t.parent;
 		while (t != null)
 		{

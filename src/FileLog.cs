@@ -45,8 +45,7 @@ public class FileLog
 				if (!append) {
 				sw.WriteLine("UNIVERSE FILE LOG");
 				if (buildInfo != null) {
-					string _build = buildInfo;
-					sw.WriteLine(_build);
+					sw.WriteLine(buildInfo);
 				}
 			}
 

@@ -18,9 +18,8 @@ public static class GameObjectExtensions
 
 	public static string GetFullPathName(this GameObject go)
 	{
-		string pathName = string.Empty;
 		Transform t = go.transform;
-		pathName = go.name;
+		string pathName = go.name;
 		t = t.parent;
 		while (t != null)
 		{

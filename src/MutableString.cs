@@ -70,7 +70,6 @@ public class MutableString
     public bool AddStringFixed(string input, int fixedLength)
     {
         int len = input.Length;
-        string copyString = input;
         if (len == fixedLength)
         {
             return AddString(input);
@@ -81,7 +80,7 @@ public class MutableString
         }
         else
         {
-            return AddStringPadded(copyString, fixedLength);
+            return AddStringPadded(input, fixedLength);
         }
     }
 

@@ -109,7 +109,7 @@ public static class ObjectUtils
 
 	public static string ComponentInfo(Component comp) {
 		if (ReferenceEquals(comp, null)) {
-			return string.Format("null");
+			return "null";
 		}
 		else if (comp == null) {
 			return string.Format("'{0}' (type {1}) (ID:{2}) destroyed!", comp.GetType().Name, comp.GetType().Name, comp.GetInstanceID());

@@ -155,23 +155,20 @@ public static class TypeUtils
 
     public static MethodInfo GetInternalEditorMethod(string typeName, string methodName)
     {
-        MethodInfo methodInfo = Type.GetType("UnityEditor." + typeName + ", UnityEditor").GetMethod(methodName, bindingFlagsForMethod);
-        return methodInfo;
+        return Type.GetType("UnityEditor." + typeName + ", UnityEditor").GetMethod(methodName, bindingFlagsForMethod);
     }
 
     /// <summary>
     /// Expects "Type.Method"; with no dot, tokens[1] throws, and any text after a second dot is
     /// ignored.
     /// </summary>
-    public static System.Reflection.MethodInfo GetInternalEditorMethod(string classAndMethodName)
+    public static MethodInfo GetInternalEditorMethod(string classAndMethodName)
     {
         var tokens = classAndMethodName.Split('.');
         var typeName = tokens[0];
         var methodName = tokens[1];
 
-        MethodInfo methodInfo = Type.GetType("UnityEditor." + typeName + ", UnityEditor").GetMethod(methodName, bindingFlagsForMethod);
-
-        return methodInfo;
+        return Type.GetType("UnityEditor." + typeName + ", UnityEditor").GetMethod(methodName, bindingFlagsForMethod);
     }
 
     /// <summary>
@@ -193,9 +190,7 @@ public static class TypeUtils
     /// </summary>
     public static Type GetInternalEditorType(string typeName)
     {
-        Type type = Type.GetType("UnityEditor." + typeName + ", UnityEditor");
-
-        return type;
+        return Type.GetType("UnityEditor." + typeName + ", UnityEditor");
     }
     #endregion
 }
