@@ -34,15 +34,15 @@ public static class D
     /// arguments must not carry side effects the game depends on.
     /// </summary>
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void Log(string v, UnityEngine.Object gameObject)
+    public static void Log(string message, UnityEngine.Object obj)
     {
-        Debug.Log(v, gameObject);
+        Debug.Log(message, obj);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void Log(object message, UnityEngine.Object gameObject)
+    public static void Log(object message, UnityEngine.Object obj)
     {
-        Debug.Log(message, gameObject);
+        Debug.Log(message, obj);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
@@ -52,9 +52,9 @@ public static class D
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void Log(string v)
+    public static void Log(string message)
     {
-        Debug.Log(v);
+        Debug.Log(message);
     }
 
     /// <summary>
@@ -83,15 +83,15 @@ public static class D
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void LogWarning(string v)
+    public static void LogWarning(string message)
     {
-        Debug.LogWarning(v);
+        Debug.LogWarning(message);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void LogWarning(string v, Object obj)
+    public static void LogWarning(string message, Object obj)
     {
-        Debug.LogWarning(v, obj);
+        Debug.LogWarning(message, obj);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
@@ -101,27 +101,27 @@ public static class D
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void LogWarningFormat(Object obj, string v, params object[] args)
+    public static void LogWarningFormat(Object obj, string format, params object[] args)
     {
-        Debug.LogWarningFormat(obj, v, args);
+        Debug.LogWarningFormat(obj, format, args);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void LogWarningFormat(string v, params object[] args)
+    public static void LogWarningFormat(string format, params object[] args)
     {
-        Debug.LogWarningFormat(v, args);
+        Debug.LogWarningFormat(format, args);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void LogError(string format, Object obj)
+    public static void LogError(string message, Object obj)
     {
-        Debug.LogError(format, obj);
+        Debug.LogError(message, obj);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]
-    public static void LogError(string format)
+    public static void LogError(string message)
     {
-        Debug.LogError(format);
+        Debug.LogError(message);
     }
 
     [Conditional("UNITY_EDITOR"), Conditional("UNIVERSE_LOGGING")]

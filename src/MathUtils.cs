@@ -37,12 +37,12 @@ public static class MathUtils
 
 	public static bool LineXYPlaneIntersection(ref Vector3 intersection, Vector3 linePoint, Vector3 lineDirection, bool forwardOnly)
 	{
-		float zPlane = linePoint.z;
+		float z = linePoint.z;
 		float a = lineDirection.z;
 		if (a != 0f)
 		{
-			// Finds where z reaches 0; the local zPlane is the line's own z, not a plane height.
-			float t = -zPlane / a;
+			// Finds where z reaches 0.
+			float t = -z / a;
 			if (t < 0f && forwardOnly)
 				return false;	// The line is going away from the plane
 

@@ -395,14 +395,13 @@ public class MutableString
         // 14, giving "-   3.14".
         int integerPart = (int)f;
         float floatPart = f - integerPart;
-        // This local capacity is a scale factor of 10 to the power digitsFraction and hides the
-        // buffer-size field within this method.
-        int capacity = Mathf.CeilToInt(Mathf.Pow(10, digitsFraction));
-        int fPart = Mathf.RoundToInt(floatPart * capacity);
-        // A fraction that rounds up to capacity carries into the integer part: 2.999 with 2
+        // fractionScale is 10 to the power digitsFraction.
+        int fractionScale = Mathf.CeilToInt(Mathf.Pow(10, digitsFraction));
+        int fPart = Mathf.RoundToInt(floatPart * fractionScale);
+        // A fraction that rounds up to fractionScale carries into the integer part: 2.999 with 2
         // gives 3.00.
-        integerPart += fPart / capacity;
-        fPart %= capacity;
+        integerPart += fPart / fractionScale;
+        fPart %= fractionScale;
 
         return AddIntRightJustified(integerPart, digitsInteger) && AddString(".") && AddIntZeroPad(fPart, digitsFraction);
     }
@@ -421,11 +420,11 @@ public class MutableString
         int integerPart = (int)d;
         // The fractional part is taken in float precision before scaling.
         float floatPart = (float)d - integerPart;
-        int capacity = Mathf.CeilToInt(Mathf.Pow(10, digitsFraction));
-        int fPart = Mathf.RoundToInt(floatPart * capacity);
+        int fractionScale = Mathf.CeilToInt(Mathf.Pow(10, digitsFraction));
+        int fPart = Mathf.RoundToInt(floatPart * fractionScale);
         // Same carry into the integer part as in AddFloat.
-        integerPart += fPart / capacity;
-        fPart %= capacity;
+        integerPart += fPart / fractionScale;
+        fPart %= fractionScale;
 
         return AddIntRightJustified(integerPart, digitsInteger) && AddString(".") && AddIntZeroPad(fPart, digitsFraction);
     }
@@ -448,10 +447,10 @@ public class MutableString
     /// Appends into the left operand and returns that same instance, so no new object is made;
     /// AddString's result is discarded, so overflow goes unreported.
     /// </summary>
-    public static MutableString operator +(MutableString sna, string s)
+    public static MutableString operator +(MutableString mstr, string s)
     {
-        sna.AddString(s);
-        return sna;
+        mstr.AddString(s);
+        return mstr;
     }
 
     public bool Set(string s0)
