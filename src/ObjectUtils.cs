@@ -119,7 +119,7 @@ public static class ObjectUtils
 		}
 	}
 
-	// This deep compare *doesn't* call Unity Object "==", we want the behaviour of Object.ReferenceEquals().	`		
+	// This deep compare *doesn't* call Unity Object "==", we want the behaviour of Object.ReferenceEquals().
 	public static bool IsSameObject(Object obj1, Object obj2) {
 		return ReferenceEquals(obj1, obj2);
 	}
@@ -131,7 +131,7 @@ public static class ObjectUtils
 		return !ReferenceEquals(obj, null) && obj.GetInstanceID() != 0;
 	}
 
-	// This deep compare *doesn't* call Unity Object "==", we want the behaviour of Object.ReferenceEquals().	`		
+	// This deep compare *doesn't* call Unity Object "==", we want the behaviour of Object.ReferenceEquals().
 	public static bool IsNull(Object obj) {
 		return ReferenceEquals(obj, null);
 	}
@@ -140,7 +140,7 @@ public static class ObjectUtils
 		return !ReferenceEquals(obj, null) && obj.GetInstanceID() == 0;
 	}
 
-	// This deep compare *does* call Unity Object "==", we want the behaviour of Object.ReferenceEquals().	`		
+	// This deep compare *does* call Unity Object "==", and Object.ReferenceEquals() to tell destroyed from null.
 	public static bool IsDestroyed(Object obj) {
 		return obj == null && !ReferenceEquals(obj, null);
 	}

@@ -43,8 +43,8 @@ public class ValuePool<T>
 	{
 		if (index >= capacity)
 		{
-			// Grows to at least index + 1, so SetValue(10) on capacity 4 gives 10 * ... max(11, 8)
-			// = 11 slots.
+			// Grows to at least index + 1, so SetValue(10) on capacity 4 gives max(11, 8) = 11
+			// slots.
 			int newCapacity = Mathf.Max(index + 1, capacity * GROWTH_FACTOR);
 			Array.Resize(ref data, newCapacity);
 			capacity = newCapacity;
