@@ -8,11 +8,9 @@ namespace UnityEngine
 {
     public static class Mathf
     {
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static float Log10(float f) { return (float)Math.Log10(f); }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static int Max(int a, int b) { return a > b ? a : b; }
     }
